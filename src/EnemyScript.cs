@@ -449,19 +449,17 @@ private float offsetForShake = -1f;
 	
 	public void onAllZomBieAlert()
 	{
-		// Every object tagged "enemy" must have an EnemySoldierScript, or GetComponent returns
-		// null here.
 		GameObject[] enemiesArray = GameObject.FindGameObjectsWithTag("enemy");
 					
 		for(int i=0;i<enemiesArray.Length;i++)
 		{
-			enemiesArray[i].GetComponent<EnemySoldierScript>().onZomBieAlert();
+			enemiesArray[i].GetComponent<EnemyScript>().onZomBieAlert();
 		}
 	}
 
 	public void onZomBieAlert()
 	{
-		if(gameObject.GetComponent<EnemySoldierScript>().health >= 0 && gameObject.GetComponent<Zombie>() != null)
+		if(gameObject.GetComponent<EnemyScript>().health >= 0 && gameObject.GetComponent<Zombie>() != null)
 		{
 			gameObject.GetComponent<Zombie>().enabled = true;
 			Alerted = true;

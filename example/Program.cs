@@ -1,0 +1,1 @@
+Level.Load(3, false).play();

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MineItemScript : MonoBehaviour
+{
+	public float Damage;
+
+	public void onRecycle()
+	{
+		this.Recycle();
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SpawnPoint : MonoBehaviour
+{
+	public bool isUsed;
+	public Transform spawnPoint, ReachPoint;
+}

@@ -1,0 +1,10 @@
+// Stand-in for the analytics manager: design events are written to the log, and nothing is sent.
+using UnityEngine;
+
+public class GAManager : SingeltonBase<GAManager>
+{
+	public void LogDesignEvent(string eventName)
+	{
+		Debug.Log("Design event: " + eventName);
+	}
+}
