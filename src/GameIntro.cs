@@ -30,6 +30,7 @@ public class GameIntro : MonoBehaviour {
 		// Resetting the string here restarts the path each time the intro is enabled.
 		Constants.EventStringTutorial = "Tutorial";
 		SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.EventStringTutorial);	
+		StartCoroutine(screen1Routine());
 	}
 
 	void OnDisable()
