@@ -116,8 +116,6 @@ private float offsetForShake = -1f;
 		isFirstTime=true;
 		Constants.totalSpawn++;
 		isAttacked=false;
-		// This counter goes up on spawn, not on kill, so it counts units spawned.
-		LMC.g_enemiesKilled++;
 		if(point!=null)
 		{
 			_point = point;
@@ -135,17 +133,16 @@ private float offsetForShake = -1f;
 		{
 			self = gameObject.GetComponent<NavMeshAgent>();
 		}
-		// The agent starts disabled; the navmesh chase only sets a destination while the agent is
-		// enabled.
-		self.enabled = false;
+		// The navmesh chase only sets a destination while the agent is enabled.
+		self.enabled = true;
 		
-		// Point A-to-B missions assign no player target here, so every path that reads
-		// targetTransform or playerScript assumes another mission type.
-		if(Constants.currentMissionType != Constants.MissionType.PointAtoB)
+		target =GameObject.FindGameObjectWithTag("Player");
+		targetTransform = target.transform;
+		playerScript=target.GetComponent<PlayerScript>();
+		// Point A-to-B missions head for the exit instead of the player.
+		if(Constants.currentMissionType == Constants.MissionType.PointAtoB)
 		{
-			target =GameObject.FindGameObjectWithTag("Player");
-			targetTransform = target.transform;
-			playerScript=target.GetComponent<PlayerScript>();
+			targetTransform = exitTransform;
 		}
 		stopDistance=pStopDistamce;
 		gameObject.collider.enabled = true;
@@ -178,6 +175,15 @@ private float offsetForShake = -1f;
 		{
 			// With the tutorial flag off, movementTime is cut to 0.1.
 			movementTime = 0.1F;
+		}
+		if(partollPoint==null)
+		{
+			if(Constants.currentMissionType == Constants.MissionType.PointAtoB)
+				StartCoroutine("PABmoveToTargetNavMesh");
+			else if(isPlane)
+				StartCoroutine("planeStraightRoutine");
+			else
+				StartCoroutine("moveToTargetNavMesh");
 		}
 	}
 	
@@ -536,11 +542,12 @@ private float offsetForShake = -1f;
 			// Untagging removes the corpse from FindGameObjectsWithTag("enemy") searches such as
 			// the group alerts.
 			gameObject.tag = "Untagged";
-			RunSneakSwitcher.GetInstance().EnemyCount--;
 			// isAlive guards the kill bookkeeping, so extra hits on a dead enemy do not count
 			// twice.
 			if(isAlive)
 			{
+				LMC.g_enemiesKilled++;
+				RunSneakSwitcher.GetInstance().EnemyCount--;
 				LMC.g_enemyUnitsRemaining --;
 				Constants.UNITS_IN_SCENE --;
 				healthScript.enabled = false;
@@ -558,6 +565,7 @@ private float offsetForShake = -1f;
 				if(distance > 35)
 					hud.ShowDistanceShot();
 				playDeathAnimation();
+				StartCoroutine(recycleSelf());
 				LeanTween.cancel(gameObject);
 				if(Constants.currentMissionType == Constants.MissionType.KillTUnit)
 				{
