@@ -54,11 +54,11 @@ public class EnemyCommandoScript : EnemyScript {
 	}
 
 	/// <summary>
-	/// Overrides the base death handling completely, so the shared death sound and last-kill finish
-	/// do not run for this type.
+	/// Runs the shared death handling, then the rocket enemy's own bookkeeping.
 	/// </summary>
 	public override void playDeathAnimation()
 	{
+		base.playDeathAnimation();
 		Constants.killBonus += Methods.getRandomNumber(8,12);
 		Constants.kill_count_rocket ++;
 		anim.setAnimState(3);
