@@ -14,7 +14,6 @@ public class EnemyRocketScript : MonoBehaviour
 		damage = pDamage;
 		player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerScript>();
 		Vector3 target = player.transform.position;
-		transform.LookAt(target);
 		LeanTween.move(gameObject, target, Vector3.Distance(target, transform.position) / speed).setOnComplete(onHit);
 	}
 

@@ -1,7 +1,7 @@
 // Stand-in for the analytics manager: design events are written to the log, and nothing is sent.
 using UnityEngine;
 
-public class GAManager : SingeltonBase<GAManager>
+public class GAManager : MonoBehaviour
 {
 	public void LogDesignEvent(string eventName)
 	{

@@ -62,11 +62,6 @@ namespace UnityEngine
 			return new Vector3(a.x * d, a.y * d, a.z * d);
 		}
 
-		public override string ToString()
-		{
-			return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")";
-		}
-
 		internal static N.Vector3 ToNumerics(Vector3 v)
 		{
 			return new N.Vector3(v.x, v.y, v.z);
