@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Level
 {
-	public const int PLAYER_LAYER = 8;
+	const int PLAYER_LAYER = 8;
 	public PlayerScript player;
 	public HudScript hud;
 	public CheckPointGuns checkPoint;

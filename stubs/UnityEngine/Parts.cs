@@ -55,7 +55,7 @@ namespace UnityEngine
 
 	public class NavMeshAgent : Behaviour
 	{
-		public float speed = 3.5f;
+		const float speed = 3.5f;
 		bool walking;
 		Vector3 target;
 
