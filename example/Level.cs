@@ -73,6 +73,7 @@ public class Level
 		level.point = make("SpawnPoint", new Vector3(0, 0, 20), true).AddComponent<SpawnPoint>();
 		level.soldier = enemy<EnemyScript>("Soldier", new Vector3(0, 0, 20));
 		level.soldier.unitId = LMC.UnitId.SOLDIER;
+		level.soldier.fireDamage = 2;
 		level.rocketEnemy = enemy<EnemyCommandoScript>("RocketEnemy", new Vector3(15, 0, 0));
 		level.rocketEnemy.unitId = LMC.UnitId.COMMANDO;
 		level.rocketEnemy.fireRate = 3;

@@ -80,6 +80,7 @@ public class CheckPointGuns : MonoBehaviour {
 	public void HideCheckPointGun()
 	{
 		// CurrentGunObj stays null until OnEnable sees a selection from 1 to 5.
-		CurrentGunObj.SetActive(false);
+		if(CurrentGunObj != null)
+			CurrentGunObj.SetActive(false);
 	}
 }

@@ -116,6 +116,7 @@ private float offsetForShake = -1f;
 		isFirstTime=true;
 		Constants.totalSpawn++;
 		isAttacked=false;
+		Alerted=false;
 		if(point!=null)
 		{
 			_point = point;
@@ -556,6 +557,7 @@ private float offsetForShake = -1f;
 				isAlive = false;
 				transform.collider.enabled = false;
 				stopMovement();
+				stopFiring();
 				if(gameObject.GetComponent<Zombie>() != null)
 					gameObject.GetComponent<Zombie>().enabled = false;
 				if(self != null)
@@ -692,12 +694,12 @@ private float offsetForShake = -1f;
 						if(hit.collider.gameObject.name.Contains("Player"))
 						{	
 							transform.LookAt(targetTransform.position);
-							playerScript.setDamage(0);
+							playerScript.setDamage(fireDamage);
 						}
 						else if(playerScript.gameObject.transform.position.y > 3 && healthScript.renderObject.renderer.isVisible)
 						{
 							transform.LookAt(targetTransform.position);
-							playerScript.setDamage(0);
+							playerScript.setDamage(fireDamage);
 						}
 					}
 				}

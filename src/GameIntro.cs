@@ -27,8 +27,9 @@ public class GameIntro : MonoBehaviour {
 
 	void OnEnable()
 	{
-		// Resetting the string here restarts the path each time the intro is enabled.
+		// Resetting the string and the step flags here restarts the path each time the intro is enabled.
 		Constants.EventStringTutorial = "Tutorial";
+		Screen2 = isDone = false;
 		SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.EventStringTutorial);	
 		StartCoroutine(screen1Routine());
 	}
@@ -81,7 +82,7 @@ public class GameIntro : MonoBehaviour {
 			if(Screen2!=true)
 			{
 				Screen2=true;
-				StartCoroutine(screen2Routine());	
+				StartCoroutine("screen2Routine");	
 				Constants.EventStringTutorial+=":JoyStickRotate";
 				SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.EventStringTutorial);	
 				rotateJoyStick.enabled=true;
@@ -108,6 +109,7 @@ public class GameIntro : MonoBehaviour {
 		if(!isDone)
 		{
 			isDone=true;
+			StopCoroutine("screen2Routine");
 			screen2.SetActive(false);
 			screen1.SetActive(false);
 			StartCoroutine(screen3RoutineFalse());

@@ -20,7 +20,9 @@ public class CheckPointAndIntroTests : LevelTest
 	[Fact]
 	public void SelectionOutsideOneToFiveLeavesTheGuns()
 	{
-		Assert.Equal(new bool[] { true, true, true, true, true }, shown(Level.Load(6, false).checkPoint));
+		CheckPointGuns guns = Level.Load(6, false).checkPoint;
+		guns.HideCheckPointGun();
+		Assert.Equal(new bool[] { true, true, true, true, true }, shown(guns));
 	}
 
 	[Fact]
@@ -60,6 +62,14 @@ public class CheckPointAndIntroTests : LevelTest
 		Assert.True(intro.screen3.activeSelf);
 		Engine.Run(0.2F);
 		Assert.False(intro.screen3.activeSelf);
+
+		intro.gameObject.SetActive(false);
+		intro.gameObject.SetActive(true);
+		Engine.Run(2.1F);
+		intro.gameObject.SendMessage("setScreen1False");
+		Assert.True(intro.rotateJoyStick.enabled);
+		intro.setScreen3();
+		Assert.Equal(2, logged("Design event: Tutorial:JoyStickMove:JoyStickRotate:UseKnife"));
 	}
 
 	[Fact]

@@ -43,6 +43,10 @@ public class EnemyTests : LevelTest
 		Engine.Run(10);
 		Assert.Equal(4, soldier.position.x, 0.1);
 		Assert.False(LeanTween.isTweening(soldier.gameObject));
+		soldier.position = new Vector3(0, 0, 20);
+		level.soldier.onSpawn(40, 2.5F, false, null, null);
+		Engine.Run(7);
+		Assert.Equal(2, soldier.position.x, 0.1);
 	}
 
 	[Fact]
@@ -55,7 +59,7 @@ public class EnemyTests : LevelTest
 		Engine.Run(3);
 		Assert.InRange(level.soldier.getDistanceFromPlayer(), 2, 2.5);
 		Assert.False(level.soldier.GetComponent<NavMeshAgent>().enabled);
-		Assert.InRange(logged("Player hit for 0, health 100"), 1, 2);
+		Assert.InRange(level.player.health, 100 - 2 * level.soldier.fireDamage, 100 - level.soldier.fireDamage);
 		level.player.health = 0;
 		int shots = logged("ColliderObjectPlayer (UnityEngine.GameObject)");
 		Engine.Run(3);
@@ -77,7 +81,7 @@ public class EnemyTests : LevelTest
 		Engine.Run(9.5F);
 		Assert.Equal(-27.5, plane.transform.position.z, 1.0);
 		Assert.InRange(plane.transform.forward.z, -1, -0.9);
-		Assert.True(logged("Player hit for 0, health 100") > 0);
+		Assert.True(level.player.health < 100);
 		Engine.Run(1.5F);
 		Assert.InRange(plane.transform.forward.z, 0.9, 1);
 	}
@@ -191,9 +195,13 @@ public class EnemyTests : LevelTest
 		Vector3 toPlayer = (level.player.transform.position - soldier.transform.position).normalized;
 		Assert.Equal(1, Vector3.Dot(soldier.transform.forward, toPlayer), 0.01);
 		Engine.Run(0.9F);
-		Assert.Equal(0, logged("Player hit for 0, health 100"));
+		Assert.Equal(100, level.player.health);
 		Engine.Run(2.2F);
-		Assert.True(logged("Player hit for 0, health 100") > 0);
+		Assert.True(level.player.health < 100);
+		soldier.setDamage(40);
+		float health = level.player.health;
+		Engine.Run(1.9F);
+		Assert.Equal(health, level.player.health);
 	}
 
 	[Fact]
