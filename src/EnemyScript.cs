@@ -792,7 +792,7 @@ private float offsetForShake = -1f;
 			self.destination = targetTransform.position;
 			// This checks the distance from the previous frame, so the escape happens one frame
 			// after reaching 5 units.
-			if (distance<=5) 
+			if (distance<=EXIT_DISTANCE_OFFSET) 
 			{
 				PABRecycle();
 			}
@@ -813,7 +813,7 @@ private float offsetForShake = -1f;
 	            rotationSpeed * Time.deltaTime);
 			transform.position += transform.forward * moveSpeed  * Time.deltaTime;
 			
-			if (distance<=5) 
+			if (distance<=EXIT_DISTANCE_OFFSET) 
 			{
 				PABRecycle();
 			}
