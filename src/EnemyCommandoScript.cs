@@ -66,7 +66,7 @@ public class EnemyCommandoScript : EnemyScript {
 		Constants.total_kill ++;
 		if(PreferenceManager.getGameTutorialShowin())
 		{
-			SingeltonBase<GAManager>.Instance.LogDesignEvent(("Level") + (PreferenceManager.getLevelNumber())+":Enemy" +  Constants.total_kill);
+			SingeltonBase<GAManager>.Instance.LogDesignEvent("Level" + PreferenceManager.getLevelNumber() + ":Enemy" + Constants.total_kill);
 		}
 	}
 

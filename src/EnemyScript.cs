@@ -341,7 +341,6 @@ private float offsetForShake = -1f;
 	IEnumerator planeStraightRoutine()
 	{
 		customLookAt ();
-		Vector3 startPos = transform.position;
 		// Reads target straight away, so this routine needs a spawn that set the player target.
 		float distance = Vector3.Distance (transform.position, target.transform.position);
 		bool hasFired =false;
@@ -466,7 +465,7 @@ private float offsetForShake = -1f;
 
 	public void onZomBieAlert()
 	{
-		if(gameObject.GetComponent<EnemyScript>().health >= 0 && gameObject.GetComponent<Zombie>() != null)
+		if(health >= 0 && gameObject.GetComponent<Zombie>() != null)
 		{
 			gameObject.GetComponent<Zombie>().enabled = true;
 			Alerted = true;
@@ -535,7 +534,7 @@ private float offsetForShake = -1f;
 		}
 		if(health<=0)
 		{			
-			(anim.GetComponent<Animator>()).applyRootMotion = true;
+			anim.GetComponent<Animator>().applyRootMotion = true;
 			if(Restricted!=null)
 			{
 				Restricted.SetActive(false);
@@ -730,7 +729,6 @@ private float offsetForShake = -1f;
 	
 	public virtual void OnGunFired()
 	{
-			Vector3 targetV = new Vector3(playerScript.transform.position.x,playerScript.transform.position.y,playerScript.transform.position.z);
 	}
 
 	public virtual void OnStartingFire()
