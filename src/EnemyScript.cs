@@ -841,10 +841,10 @@ private float offsetForShake = -1f;
 	
 	private void AlertAllUnits()
 	{
-		GameObject[] enemies1 = GameObject.FindGameObjectsWithTag("enemy");
-		for(int i=0;i<enemies1.Length;i++)
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy");
+		for(int i=0;i<enemies.Length;i++)
 		{
-			enemies1[i].GetComponent<EnemyScript>().getAlert();
+			enemies[i].GetComponent<EnemyScript>().getAlert();
 		}
 	}
 
